@@ -1,0 +1,40 @@
+using System.IO;
+using Xunit;
+
+namespace MiroRex.Mail.Tests
+{
+	public class ClientTests
+	{
+		[Fact]
+		public void SynchronizedClientReadsAndWritesThrough()
+		{
+			SmtpClient client = new SmtpClient();
+			ISmtpClient synchronized = SmtpClient.Synchronized(client);
+
+			synchronized.Subject = "through";
+			synchronized.HostName = "mail.example.com";
+			client.Port = 2525;
+
+			Assert.Equal("through", client.Subject);
+			Assert.Equal("mail.example.com", client.HostName);
+			Assert.Equal(2525, synchronized.Port);
+			Assert.Equal("mail.example.com:2525", synchronized.ToString());
+		}
+
+		[Fact]
+		public void InvalidAddressThrows()
+		{
+			Assert.Throws<SmtpClientException>(() => new EmailAddress("not-an-address"));
+		}
+
+		[Fact]
+		public void AttachmentContentTypeComesFromTheExtensionUnlessGiven()
+		{
+			string file = Path.ChangeExtension(Path.GetTempFileName(), ".png");
+			File.WriteAllText(file, "");
+
+			Assert.Equal("image/png", new Attachment(file).ContentType);
+			Assert.Equal("application/x-custom", new Attachment(file, "application/x-custom").ContentType);
+		}
+	}
+}
