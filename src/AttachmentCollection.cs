@@ -180,7 +180,7 @@ namespace MiroRex.Mail
 
 		public virtual bool Contains(Attachment item)
         {
-			return ((IList)this.items).Contains(item);
+			return this.IndexOf(item) != -1;
         }
 
 		public virtual int IndexOf(Attachment item)
@@ -191,7 +191,7 @@ namespace MiroRex.Mail
 
 		public virtual int IndexOf(Attachment item, int startIndex)
         {
-			return this.IndexOf(item, startIndex, this.size);
+			return this.IndexOf(item, startIndex, this.size - startIndex);
         }
         
 		public virtual int IndexOf(Attachment item, int startIndex, int count)        
@@ -201,12 +201,12 @@ namespace MiroRex.Mail
 
         public virtual int LastIndexOf(Attachment item)
         {
-			return this.LastIndexOf(item, 0, this.size);
+			return this.LastIndexOf(item, Math.Max(this.size - 1, 0), this.size);
         }
 
         public virtual int LastIndexOf(Attachment item, int startIndex)
         {
-			return this.LastIndexOf(item, startIndex, this.size);
+			return this.LastIndexOf(item, startIndex, startIndex + 1);
         }
 
         public virtual int LastIndexOf(Attachment item, int startIndex, int count)        
@@ -236,9 +236,8 @@ namespace MiroRex.Mail
 
 		public virtual void Sort(IComparer comparer, int index, int count)
         {            
-			// index must point at a used item even when count is 0, so an empty collection always
-			// throws here.
-			if (index < 0 || index >= this.size || count < 0)
+			// index may equal size only for an empty range, so an empty collection sorts nothing.
+			if (index < 0 || index > this.size || count < 0)
 			{
 				throw new ArgumentOutOfRangeException();
 			}

@@ -223,7 +223,7 @@ namespace MiroRex.Mail
 
 		public virtual bool Contains(EmailAddress item)
 		{
-			return ((IList) items).Contains(item);
+			return IndexOf(item) != -1;
 		}
 
 		public virtual int IndexOf(EmailAddress item)
@@ -233,7 +233,7 @@ namespace MiroRex.Mail
 
 		public virtual int IndexOf(EmailAddress item, int startIndex)
 		{
-			return IndexOf(item, startIndex, size);
+			return IndexOf(item, startIndex, size - startIndex);
 		}
 
 		/// <summary>
@@ -253,7 +253,7 @@ namespace MiroRex.Mail
 
 		public virtual int LastIndexOf(EmailAddress item, int startIndex)
 		{
-			return this.LastIndexOf(item, startIndex, size);
+			return this.LastIndexOf(item, startIndex, startIndex + 1);
 		}
 
 		public virtual int LastIndexOf(EmailAddress item, int startIndex, int count)
@@ -282,13 +282,13 @@ namespace MiroRex.Mail
 		}
 
 		/// <summary>
-		/// Index must point at an existing item and the range must end within size. With size 5 and
-		/// index 3, count may be at most 2.
+		/// Index must point at an existing item, or at size for an empty range, and the range must end
+		/// within size. With size 5 and index 3, count may be at most 2.
 		/// </summary>
 		public virtual void Sort(IComparer comparer, int index, int count)
 		{
 			// Check for invalid parameters passed
-			if ((index < 0) || (index >= size) || (count < 0))
+			if ((index < 0) || (index > size) || (count < 0))
 			{
 				throw new ArgumentOutOfRangeException();
 			}

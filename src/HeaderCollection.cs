@@ -150,7 +150,7 @@ namespace MiroRex.Mail {
         }
 
         public virtual bool Contains(Header item) {
-            return ((IList)this.items).Contains(item);
+            return this.IndexOf(item) != -1;
         }
 
         public virtual int IndexOf(Header item) {
@@ -158,7 +158,7 @@ namespace MiroRex.Mail {
         }
 
         public virtual int IndexOf(Header item, int startIndex) {
-            return this.IndexOf(item, startIndex, this.size);
+            return this.IndexOf(item, startIndex, this.size - startIndex);
         }
 
         /// <summary>
@@ -170,11 +170,11 @@ namespace MiroRex.Mail {
         }
 
         public virtual int LastIndexOf(Header item) {
-            return this.LastIndexOf(item, 0, this.size);
+            return this.LastIndexOf(item, Math.Max(this.size - 1, 0), this.size);
         }
 
         public virtual int LastIndexOf(Header item, int startIndex) {
-            return this.LastIndexOf(item, startIndex, this.size);
+            return this.LastIndexOf(item, startIndex, startIndex + 1);
         }
 
         public virtual int LastIndexOf(Header item, int startIndex, int count) {
@@ -200,13 +200,13 @@ namespace MiroRex.Mail {
         }
 
         /// <summary>
-        /// Index must name an existing item and count must not be negative. The range from index
+        /// Index must name an existing item, or Count for an empty range, and count must not be negative. The range from index
         /// plus count must also end at or before Count, so unused null slots are never sorted into
         /// the live items.
         /// </summary>
         public virtual void Sort(IComparer comparer, int index, int count) {
             // Sanity check
-            if (index < 0 || index >= this.size || count < 0) {
+            if (index < 0 || index > this.size || count < 0) {
                 throw new ArgumentOutOfRangeException();
             }
             if ((this.size - index) < count) {
@@ -255,6 +255,7 @@ namespace MiroRex.Mail {
             HeaderCollection clone = new HeaderCollection();
             clone.size = this.size;
             clone.capacity = this.capacity;
+            clone.items = new Header[this.items.Length];
             Array.Copy(this.items, 0, clone.items, 0, this.size);
             return clone;
         }

@@ -245,9 +245,8 @@ namespace MiroRex.Mail
         /// <returns>true if item is found in the MiroRex.Mail.SmtpServerCollection; otherwise, false.</returns>
         public virtual bool Contains(SmtpServer item)
         {
-            // This searches the whole backing array, including the spare slots past size, because
-            // it goes through the array's IList implementation.
-            return ((IList)items).Contains(item);
+            // Only the slots in use are searched, as IndexOf does.
+            return IndexOf(item) != -1;
         }
         /// <summary>
         /// Searches for the specified MiroRex.Mail.SmtpServer object and returns its zero-based index in the MiroRex.Mail.SmtpServerCollection.
@@ -267,9 +266,8 @@ namespace MiroRex.Mail
         /// <returns>The zero-based index of item within the entire MiroRex.Mail.SmtpServerCollection if found; otherwise, -1.</returns>
         public virtual int IndexOf(SmtpServer item, int startIndex)
         {
-            // The count passed here is size, not size minus startIndex, so Array.IndexOf checks
-            // that startIndex plus size stays within the array length.
-            return IndexOf(item, startIndex, size);
+            // The search runs from startIndex to the last item in use.
+            return IndexOf(item, startIndex, size - startIndex);
         }
         /// <summary>
         /// Searches for the specified MiroRex.Mail.SmtpServer object and returns its zero-based index in the MiroRex.Mail.SmtpServerCollection.
@@ -368,9 +366,9 @@ namespace MiroRex.Mail
         /// <param name="count">Number of MiroRex.Mail.SmtpServerCollection items counted to sort.</param>
         public virtual void Sort(IComparer comparer, int index, int count)
         {
-            // The start index must lie inside the items in use, so sorting an empty collection
-            // throws even with a count of zero.
-            if ((index < 0) || (index >= size) || (count < 0))
+            // The start index must lie inside the items in use, or at size for an empty range, so
+            // sorting an empty collection sorts nothing.
+            if ((index < 0) || (index > size) || (count < 0))
             {
                 throw new ArgumentOutOfRangeException();
             }

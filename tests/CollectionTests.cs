@@ -71,5 +71,65 @@ namespace MiroRex.Mail.Tests
 			Assert.Same(second, collection[0]);
 			Assert.Equal(2, fixedSize.Count);
 		}
+
+		[Theory]
+		[InlineData("Attachment")]
+		[InlineData("EmailAddress")]
+		[InlineData("Header")]
+		[InlineData("SmtpServer")]
+		public void CloneHoldsItsOwnItems(string kind)
+		{
+			dynamic collection = New(kind);
+			for (int i = 0; i < 25; i++)
+			{
+				collection.Add(Item(kind, i));
+			}
+
+			dynamic clone = collection.Clone();
+			for (int i = 0; i < 10; i++)
+			{
+				clone.Add(Item(kind, i));
+			}
+
+			Assert.Same(collection[24], clone[24]);
+			Assert.Equal(35, clone.Count);
+			Assert.Equal(25, collection.Count);
+		}
+
+		[Theory]
+		[InlineData("Attachment")]
+		[InlineData("EmailAddress")]
+		[InlineData("Header")]
+		[InlineData("SmtpServer")]
+		public void SearchesForwardAndBackwardFromAStartIndex(string kind)
+		{
+			dynamic collection = New(kind);
+			dynamic[] items = new dynamic[10];
+			for (int i = 0; i < 20; i++)
+			{
+				collection.Add(i < 10 ? items[i] = Item(kind, i) : items[i - 10]);
+			}
+
+			Assert.Equal(5, collection.IndexOf(items[5]));
+			Assert.Equal(15, collection.IndexOf(items[5], 11));
+			Assert.Equal(13, collection.LastIndexOf(items[3]));
+			Assert.Equal(3, collection.LastIndexOf(items[3], 12));
+			Assert.Equal(-1, collection.LastIndexOf(items[8], 7));
+		}
+
+		[Theory]
+		[InlineData("Attachment")]
+		[InlineData("EmailAddress")]
+		[InlineData("Header")]
+		[InlineData("SmtpServer")]
+		public void EmptyCollectionContainsNothingAndSorts(string kind)
+		{
+			dynamic collection = New(kind);
+
+			Assert.False(collection.Contains(null));
+			collection.Sort();
+			collection.Sort(System.Collections.Comparer.Default);
+			Assert.Equal(0, collection.Count);
+		}
 	}
 }
