@@ -58,7 +58,7 @@ namespace MiroRex.Mail
         {
             try
             {
-				System.Text.StringBuilder strb = new System.Text.StringBuilder();				
+				MemoryStream data = new MemoryStream();
 				// FileShare.None makes any other open of the same file fail while it is being read
 				// here.
 				using (FileStream mStream = new FileStream(this.fileName, FileMode.Open, FileAccess.Read, FileShare.None))
@@ -67,18 +67,18 @@ namespace MiroRex.Mail
 					int numOfBytes = 0;
 					do 
 					{
-						// The loop ends after a Read that returns 0; that last pass appends an
-						// empty string.
+						// The loop ends after a Read that returns 0; that last pass writes
+						// nothing.
 						numOfBytes = mStream.Read(buffer,0,buffer.GetLength(0));
-						strb.Append(this.encoding.GetString(buffer,0,numOfBytes));
+						data.Write(buffer,0,numOfBytes);
 
 						buffer = new byte[1024];
 					} 
 					while (numOfBytes != 0); 
 				}				
-				// The text is encoded back to bytes with the same encoding before Base64; every 3
-				// bytes become 4 characters, so 1024 bytes give 1368 characters.
-				return Convert.ToBase64String(this.encoding.GetBytes(strb.ToString().ToCharArray(),0,strb.Length));
+				// The file's own bytes go to Base64; every 3 bytes become 4 characters, so 1024
+				// bytes give 1368 characters.
+				return Convert.ToBase64String(data.ToArray());
 			}
 			catch (Exception e)
 			{
@@ -160,8 +160,7 @@ namespace MiroRex.Mail
 			}
 			set
 			{
-				// A null encoding is refused here, because GetFileData relies on it for both
-				// decoding and encoding.
+				// A null encoding is refused here.
 				if (value == null)
                 {
 					throw new ArgumentNullException();

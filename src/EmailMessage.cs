@@ -49,8 +49,10 @@ namespace MiroRex.Mail {
             this.bccAddresses.Clear();
             this.ccAddresses.Clear();
             this.attachments.Clear();
+            this.headers.Clear();
 
             this.subject = String.Empty;
+            this.body = String.Empty;
 
             this.bodyEncoding = Encoding.Default;
             this.bodyFormat = BodyFormat.Text;
@@ -74,8 +76,10 @@ namespace MiroRex.Mail {
             email.BccAddresses = (this.bccAddresses as ICloneable).Clone() as EmailAddressCollection;
             email.CcAddresses = (this.ccAddresses as ICloneable).Clone() as EmailAddressCollection;
             email.Attachments = (this.attachments as ICloneable).Clone() as AttachmentCollection;
+            email.Headers = (this.headers as ICloneable).Clone() as HeaderCollection;
 
             email.Subject = this.subject;
+            email.Body = this.body;
             email.BodyEncoding = this.bodyEncoding;
             email.BodyFormat = this.bodyFormat;
             email.BodyType = this.bodyType;

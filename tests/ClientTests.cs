@@ -36,5 +36,23 @@ namespace MiroRex.Mail.Tests
 			Assert.Equal("image/png", new Attachment(file).ContentType);
 			Assert.Equal("application/x-custom", new Attachment(file, "application/x-custom").ContentType);
 		}
+
+		[Fact]
+		public void MessageCloneAndResetCoverBodyAndHeaders()
+		{
+			IEmailMessage message = new EmailMessage();
+			message.FromAddress = "from@example.com";
+			message.ToAddress = "to@example.com";
+			message.Body = "body";
+			message.Headers.Add("X-Tracking", "42");
+
+			IEmailMessage clone = (IEmailMessage)message.Clone();
+			message.Reset();
+
+			Assert.Equal("body", clone.Body);
+			Assert.Equal("42", clone.Headers[0].Value);
+			Assert.Equal(string.Empty, message.Body);
+			Assert.Equal(0, message.Headers.Count);
+		}
 	}
 }

@@ -71,6 +71,23 @@ namespace MiroRex.Mail.Tests
 		}
 
 		[Fact]
+		public void SendsAttachmentByteForByte()
+		{
+			string subject = Guid.NewGuid().ToString();
+			string file = Path.Combine(Path.GetTempPath(), subject + ".png");
+			byte[] bytes = Enumerable.Range(0, 256).Select(b => (byte)b).ToArray();
+			File.WriteAllBytes(file, bytes);
+			SmtpClient client = this.NewClient(subject);
+			client.Attachments.Add(file);
+
+			client.Send();
+
+			string raw = this.server.Raw(this.server.WaitFor(subject).Single());
+			Assert.Equal(bytes, Part(raw, "image/png"));
+			Assert.Equal("plain body", Encoding.Default.GetString(Part(raw, "text/plain")));
+		}
+
+		[Fact]
 		public void AuthenticatesWithGoodCredentialsAndRefusesAWrongPassword()
 		{
 			string subject = Guid.NewGuid().ToString();
