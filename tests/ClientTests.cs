@@ -52,7 +52,7 @@ namespace MiroRex.Mail.Tests
 			Assert.Equal("body", clone.Body);
 			Assert.Equal("42", clone.Headers[0].Value);
 			Assert.Equal(string.Empty, message.Body);
-			Assert.Equal(0, message.Headers.Count);
+			Assert.Empty(message.Headers);
 		}
 	}
 }

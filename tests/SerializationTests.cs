@@ -67,7 +67,7 @@ namespace MiroRex.Mail.Tests
 			Assert.Equal(5, read.Retries);
 
 			read.Reset();
-			Assert.Equal(0, read.SmtpServers.Count);
+			Assert.Empty(read.SmtpServers);
 			Assert.Null(read.UserName);
 			Assert.Null(read.Password);
 			Assert.Equal("localhost", read.HostName);
