@@ -16,9 +16,6 @@ namespace MiroRex.Mail
 		private TcpClient tcpClient = null;
 
 		[NonSerialized]
-		private NetworkStream stream = null;
-
-		[NonSerialized]
 		private StreamReader reader = null;
 
 		internal SmtpClientConnection(ISmtpClientConnectionArgs connectionArgs)
@@ -58,8 +55,7 @@ namespace MiroRex.Mail
 				try
 				{
 					this.tcpClient = new TcpClient(hostName, port);
-					this.stream = this.tcpClient.GetStream();
-					this.reader = new StreamReader(this.stream, Encoding.UTF8);
+					this.reader = new StreamReader(this.tcpClient.GetStream(), Encoding.UTF8);
 					return true;
 				}
 				catch (SocketException)
@@ -75,7 +71,7 @@ namespace MiroRex.Mail
 		internal void WriteLine(string line)
 		{
 			byte[] buffer = Encoding.UTF8.GetBytes(line + "\r\n");
-			this.stream.Write(buffer, 0, buffer.Length);
+			this.tcpClient.GetStream().Write(buffer, 0, buffer.Length);
 		}
 
 		/// <summary>
