@@ -44,8 +44,7 @@ namespace MiroRex.Mail.Tests
 				RedirectStandardOutput = true,
 				RedirectStandardError = true,
 			});
-			this.process.OutputDataReceived += (sender, e) => { };
-			this.process.ErrorDataReceived += (sender, e) => { };
+			// Its output is read and dropped, so it never blocks on a full pipe.
 			this.process.BeginOutputReadLine();
 			this.process.BeginErrorReadLine();
 
