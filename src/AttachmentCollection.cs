@@ -726,9 +726,9 @@ namespace MiroRex.Mail
 					int retVal;
 					lock (this.attachmentCollection.SyncRoot)
 					{
-						// The field is read directly, without going through the wrapped
-						// collection's virtual Count.
-						retVal = this.attachmentCollection.size;
+						// Read through the wrapped collection's virtual Count, so a wrapped
+						// wrapper reports the items of the collection it wraps.
+						retVal = this.attachmentCollection.Count;
 					}
 					return retVal;
 				}
@@ -741,7 +741,7 @@ namespace MiroRex.Mail
 					int retVal;
 					lock (this.attachmentCollection.SyncRoot)
 					{
-						retVal = this.attachmentCollection.capacity;
+						retVal = this.attachmentCollection.Capacity;
 					}
 					return retVal;
 				}
@@ -899,27 +899,27 @@ namespace MiroRex.Mail
 
 			public override void Reverse()
             {
-				this.attachmentCollection.Reverse();
+				throw new NotSupportedException();
             }
 
 			public override void Reverse(int index, int count)
             {
-				this.attachmentCollection.Reverse(index, count);
+				throw new NotSupportedException();
             }
 
 			public override void Sort()
             {
-				this.attachmentCollection.Sort();				
+				throw new NotSupportedException();
             }
 
 			public override void Sort(IComparer comparer)
             {
-				this.attachmentCollection.Sort(comparer);
+				throw new NotSupportedException();
             }
 
 			public override void Sort(IComparer comparer, int index, int count)
             {
-				this.attachmentCollection.Sort(comparer, index, count);
+				throw new NotSupportedException();
             }
 
 			public override void Clear()
@@ -975,7 +975,7 @@ namespace MiroRex.Mail
 				{
 					// The count is read live, so it shows changes made through the wrapped
 					// collection.
-					return this.attachmentCollection.size;
+					return this.attachmentCollection.Count;
 				}
 			}
 
@@ -983,7 +983,7 @@ namespace MiroRex.Mail
 			{
 				get
 				{
-					return this.attachmentCollection.capacity;
+					return this.attachmentCollection.Capacity;
 				}
 			}
 
@@ -1211,7 +1211,7 @@ namespace MiroRex.Mail
 			{
 				get
 				{
-					return this.attachmentCollection.size;
+					return this.attachmentCollection.Count;
 				}
 			}
 
@@ -1219,7 +1219,7 @@ namespace MiroRex.Mail
 			{
 				get
 				{
-					return this.attachmentCollection.capacity;
+					return this.attachmentCollection.Capacity;
 				}
 			}
 

@@ -814,11 +814,11 @@ namespace MiroRex.Mail
 				get
 				{
 					int result;
-					// Reads the field directly, bypassing any override of Count in the wrapped
-					// object.
+					// Reads through Count, so an override of Count in the wrapped object is
+					// used.
 					lock (this.emailAddressCollection.SyncRoot)
 					{
-						result = this.emailAddressCollection.size;
+						result = this.emailAddressCollection.Count;
 					}
 					return result;
 				}
@@ -831,7 +831,7 @@ namespace MiroRex.Mail
 					int result;
 					lock (this.emailAddressCollection.SyncRoot)
 					{
-						result = emailAddressCollection.capacity;
+						result = emailAddressCollection.Capacity;
 					}
 					return result;
 				}
@@ -882,8 +882,8 @@ namespace MiroRex.Mail
 		#region ReadOnlyEmailAddressCollection
 
 		/// <summary>
-		/// Calls that add, remove, replace or clear items throw NotSupportedException. Reordering
-		/// and all reads go to the wrapped collection.
+		/// Calls that add, remove, replace, reorder or clear items throw NotSupportedException. All
+		/// reads go to the wrapped collection.
 		/// </summary>
 		[Serializable]
 		[CLSCompliant(true)]
@@ -1002,32 +1002,31 @@ namespace MiroRex.Mail
 			}
 
 			/// <summary>
-			/// Forwarded as is, so the wrapped collection's order can still change through this
-			/// wrapper.
+			/// Refused, so the wrapped collection's order cannot change through this wrapper.
 			/// </summary>
 			public override void Reverse()
 			{
-				emailAddressCollection.Reverse();
+				throw new NotSupportedException();
 			}
 
 			public override void Reverse(int index, int count)
 			{
-				emailAddressCollection.Reverse(index, count);
+				throw new NotSupportedException();
 			}
 
 			public override void Sort()
 			{
-				emailAddressCollection.Sort();
+				throw new NotSupportedException();
 			}
 
 			public override void Sort(IComparer comparer)
 			{
-				emailAddressCollection.Sort(comparer);
+				throw new NotSupportedException();
 			}
 
 			public override void Sort(IComparer comparer, int index, int count)
 			{
-				emailAddressCollection.Sort(comparer, index, count);
+				throw new NotSupportedException();
 			}
 
 			public override void Clear()
@@ -1092,7 +1091,7 @@ namespace MiroRex.Mail
 			{
 				get
 				{
-					return this.emailAddressCollection.size;
+					return this.emailAddressCollection.Count;
 				}
 			}
 
@@ -1100,7 +1099,7 @@ namespace MiroRex.Mail
 			{
 				get
 				{
-					return emailAddressCollection.capacity;
+					return emailAddressCollection.Capacity;
 				}
 			}
 
@@ -1350,7 +1349,7 @@ namespace MiroRex.Mail
 			{
 				get
 				{
-					return this.emailAddressCollection.size;
+					return this.emailAddressCollection.Count;
 				}
 			}
 
@@ -1358,7 +1357,7 @@ namespace MiroRex.Mail
 			{
 				get
 				{
-					return emailAddressCollection.capacity;
+					return emailAddressCollection.Capacity;
 				}
 			}
 

@@ -742,8 +742,8 @@ namespace MiroRex.Mail {
                     // Synchronize on SyncRoot
                     Monitor.Enter(this.headerCollection.SyncRoot);
                     try {
-                        // Reads the wrapped collection's field directly while the lock is held.
-                        count = this.headerCollection.size;
+                        // Reads the wrapped collection's Count while the lock is held.
+                        count = this.headerCollection.Count;
                     } finally {
                         // Unsynchronize from SyncRoot
                         Monitor.Exit(this.headerCollection.SyncRoot);
@@ -758,7 +758,7 @@ namespace MiroRex.Mail {
                     // Synchronize on SyncRoot
                     Monitor.Enter(this.headerCollection.SyncRoot);
                     try {
-                        capacity = this.headerCollection.capacity;
+                        capacity = this.headerCollection.Capacity;
                     } finally {
                         // Unsynchronize from SyncRoot
                         Monitor.Exit(this.headerCollection.SyncRoot);
@@ -873,23 +873,23 @@ namespace MiroRex.Mail {
             }
 
             public override void Reverse() {
-                this.headerCollection.Reverse();
+                throw new NotSupportedException();
             }
 
             public override void Reverse(int index, int count) {
-                this.headerCollection.Reverse(index, count);
+                throw new NotSupportedException();
             }
 
             public override void Sort() {
-                this.headerCollection.Sort();
+                throw new NotSupportedException();
             }
 
             public override void Sort(IComparer comparer) {
-                this.headerCollection.Sort(comparer);
+                throw new NotSupportedException();
             }
 
             public override void Sort(IComparer comparer, int index, int count) {
-                this.headerCollection.Sort(comparer, index, count);
+                throw new NotSupportedException();
             }
 
             public override void Clear() {
@@ -935,13 +935,13 @@ namespace MiroRex.Mail {
 
             public override int Count {
                 get {
-                    return this.headerCollection.size;
+                    return this.headerCollection.Count;
                 }
             }
 
             public override int Capacity {
                 get {
-                    return this.headerCollection.capacity;
+                    return this.headerCollection.Capacity;
                 }
             }
 
@@ -1111,13 +1111,13 @@ namespace MiroRex.Mail {
 
             public override int Count {
                 get {
-                    return this.headerCollection.size;
+                    return this.headerCollection.Count;
                 }
             }
 
             public override int Capacity {
                 get {
-                    return this.headerCollection.capacity;
+                    return this.headerCollection.Capacity;
                 }
             }
 

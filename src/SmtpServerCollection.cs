@@ -893,9 +893,9 @@ namespace MiroRex.Mail
                     int count;
                     lock (smtpServerCollection.SyncRoot)
                     {
-                        // Reads the inner size field directly, not the wrapper's own fields. The
+                        // Reads the inner collection's Count, not the wrapper's own fields. The
                         // wrapper's inherited array and size are never used.
-                        count = smtpServerCollection.size;
+                        count = smtpServerCollection.Count;
                     }
                     return count;
                 }
@@ -907,7 +907,7 @@ namespace MiroRex.Mail
                     int capacity;
                     lock (smtpServerCollection.SyncRoot)
                     {
-                        capacity = smtpServerCollection.capacity;
+                        capacity = smtpServerCollection.Capacity;
                     }
                     return capacity;
                 }
@@ -1048,25 +1048,24 @@ namespace MiroRex.Mail
             }
             public override void Reverse()
             {
-                // Changes to the order are passed through, so Reverse and Sort rearrange the
-                // wrapped collection.
-                smtpServerCollection.Reverse();
+                // Changes to the order are refused, as the other changes are.
+                throw new NotSupportedException();
             }
             public override void Reverse(int index, int count)
             {
-                smtpServerCollection.Reverse(index, count);
+                throw new NotSupportedException();
             }
             public override void Sort()
             {
-                smtpServerCollection.Sort();
+                throw new NotSupportedException();
             }
             public override void Sort(IComparer comparer)
             {
-                smtpServerCollection.Sort(comparer);
+                throw new NotSupportedException();
             }
             public override void Sort(IComparer comparer, int index, int count)
             {
-                smtpServerCollection.Sort(comparer, index, count);
+                throw new NotSupportedException();
             }
             public override void Clear()
             {
@@ -1111,14 +1110,14 @@ namespace MiroRex.Mail
             {
                 get
                 {
-                    return smtpServerCollection.size;
+                    return smtpServerCollection.Count;
                 }
             }
             public override int Capacity
             {
                 get
                 {
-                    return smtpServerCollection.capacity;
+                    return smtpServerCollection.Capacity;
                 }
             }
             public override bool IsReadOnly
@@ -1314,14 +1313,14 @@ namespace MiroRex.Mail
             {
                 get
                 {
-                    return smtpServerCollection.size;
+                    return smtpServerCollection.Count;
                 }
             }
             public override int Capacity
             {
                 get
                 {
-                    return smtpServerCollection.capacity;
+                    return smtpServerCollection.Capacity;
                 }
             }
             public override bool IsReadOnly

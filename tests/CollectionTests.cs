@@ -11,14 +11,14 @@ namespace MiroRex.Mail.Tests
 	{
 		private static readonly string File = Path.GetTempFileName();
 
-		private static dynamic New(string kind)
+		private static dynamic New(string kind, int capacity = 10)
 		{
 			switch (kind)
 			{
-				case "Attachment": return new AttachmentCollection();
-				case "EmailAddress": return new EmailAddressCollection();
-				case "Header": return new HeaderCollection();
-				default: return new SmtpServerCollection();
+				case "Attachment": return new AttachmentCollection(capacity);
+				case "EmailAddress": return new EmailAddressCollection(capacity);
+				case "Header": return new HeaderCollection(capacity);
+				default: return new SmtpServerCollection(capacity);
 			}
 		}
 
@@ -46,7 +46,7 @@ namespace MiroRex.Mail.Tests
 		[InlineData("SmtpServer")]
 		public void ReadOnlyAndFixedSizeWrappersRefuseChangesAndPassTheRest(string kind)
 		{
-			dynamic collection = New(kind);
+			dynamic collection = New(kind, 4);
 			dynamic first = Item(kind, 0), second = Item(kind, 1);
 			collection.Add(first);
 			collection.Add(second);
@@ -58,6 +58,8 @@ namespace MiroRex.Mail.Tests
 			Assert.Throws<NotSupportedException>(() => { readOnly.RemoveAt(0); });
 			Assert.Throws<NotSupportedException>(() => { readOnly.Clear(); });
 			Assert.Throws<NotSupportedException>(() => { readOnly[0] = second; });
+			Assert.Throws<NotSupportedException>(() => { readOnly.Reverse(); });
+			Assert.Throws<NotSupportedException>(() => { readOnly.Sort(); });
 			Assert.True(readOnly.IsReadOnly);
 			Assert.Same(second, readOnly[1]);
 			Assert.Equal(1, readOnly.IndexOf(second));
@@ -70,6 +72,10 @@ namespace MiroRex.Mail.Tests
 			fixedSize[0] = second;
 			Assert.Same(second, collection[0]);
 			Assert.Equal(2, fixedSize.Count);
+
+			dynamic nested = Wrap(kind, "ReadOnly", Wrap(kind, "FixedSize", Wrap(kind, "Synchronized", readOnly)));
+			Assert.Equal(2, nested.Count);
+			Assert.Equal(collection.Capacity, nested.Capacity);
 		}
 
 		[Theory]
