@@ -64,11 +64,15 @@ namespace MiroRex.Mail {
             IEmailMessage email = new EmailMessage();
 
             // The address is set before the name on each side, because the FromName and ToName
-            // setters throw unless an address is already present.
-            email.FromAddress = this.fromAddress.Address;
-            email.FromName = this.fromAddress.Name;
-            email.ToAddress = this.toAddress.Address;
-            email.ToName = this.toAddress.Name;
+            // setters throw unless an address is already present. An address never set stays unset.
+            if (this.fromAddress != null) {
+                email.FromAddress = this.fromAddress.Address;
+                email.FromName = this.fromAddress.Name;
+            }
+            if (this.toAddress != null) {
+                email.ToAddress = this.toAddress.Address;
+                email.ToName = this.toAddress.Name;
+            }
 
             // Each collection is cloned through its own ICloneable.Clone, so adding to or removing
             // from the clone's lists does not affect this message.

@@ -176,7 +176,10 @@ namespace MiroRex.Mail
 
 		void ISmtpClient.Shutdown()
 		{
-			smtpConnection.Disconnect();
+			if(smtpConnection != null)
+			{
+				smtpConnection.Disconnect();
+			}
 			smtpConnection = null;
 			((ISmtpClientConnectionArgs)this).Reset();
 			((IEmailMessage)this).Reset();

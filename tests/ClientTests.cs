@@ -53,6 +53,20 @@ namespace MiroRex.Mail.Tests
 			Assert.Equal("42", clone.Headers[0].Value);
 			Assert.Equal(string.Empty, message.Body);
 			Assert.Empty(message.Headers);
+			Assert.Equal(string.Empty, ((IEmailMessage)message.Clone()).Body);
+		}
+
+		[Fact]
+		public void ShutdownBeforeAnySendResetsTheClient()
+		{
+			SmtpClient client = new SmtpClient();
+			client.Subject = "unsent";
+			client.Port = 2525;
+
+			((ISmtpClient)client).Shutdown();
+
+			Assert.Equal(string.Empty, client.Subject);
+			Assert.Equal(25, client.Port);
 		}
 	}
 }
