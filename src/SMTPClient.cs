@@ -123,6 +123,7 @@ namespace MiroRex.Mail
 			using(FileStream fs = new FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read))
 			{
 				SoapFormatter formatter = new SoapFormatter();
+				formatter.Binder = new SmtpClientBinder();
 				ISmtpClientConnectionArgs connectionArgs = formatter.Deserialize(fs) as ISmtpClientConnectionArgs;
 				fs.Close();
 				return(connectionArgs);
@@ -149,6 +150,7 @@ namespace MiroRex.Mail
 			using(FileStream fs = new FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read))
 			{
 				SoapFormatter formatter = new SoapFormatter();
+				formatter.Binder = new SmtpClientBinder();
 				IEmailMessage emailMessage = formatter.Deserialize(fs) as IEmailMessage;
 				fs.Close();
 				return(emailMessage);

@@ -1,4 +1,7 @@
+using System.Collections.Specialized;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Soap;
 using System.Text;
 using Xunit;
 
@@ -39,6 +42,12 @@ namespace MiroRex.Mail.Tests
 			Assert.Equal("cc@example.com", read.CcAddresses[0].Address);
 			Assert.Equal(attachment, read.Attachments[0].FileName);
 			Assert.Equal("text/plain", read.Attachments[0].ContentType);
+
+			using (FileStream stream = new FileStream(file, FileMode.Create))
+			{
+				new SoapFormatter().Serialize(stream, new StringCollection());
+			}
+			Assert.Throws<SerializationException>(() => client.DeserializeMailMessage(file));
 		}
 
 		[Fact]
