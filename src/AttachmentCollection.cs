@@ -25,15 +25,14 @@ namespace MiroRex.Mail
 
 		public AttachmentCollection(int capacity)
 		{
-			// A positive capacity is required, both so the unsigned cast below stays in range and
-			// so each growth adds at least one slot.
+			// A positive capacity is required, so each growth adds at least one slot.
 			if (capacity <= 0)
 			{
 				throw new ArgumentOutOfRangeException();
 			}
 
 			this.capacity = capacity;
-			this.items = new Attachment[(uint)(this.capacity)];
+			this.items = new Attachment[this.capacity];
             this.size = 0;
 		}
 
@@ -74,7 +73,7 @@ namespace MiroRex.Mail
 			// goes 10, 20, 30.
 			if (this.size == this.items.Length)
 			{
-				Attachment[] array = new Attachment[(uint)(this.items.Length + this.capacity)];	
+				Attachment[] array = new Attachment[this.items.Length + this.capacity];	
 				Array.Copy(this.items, 0, array, 0, this.size);
 				this.items = array;
 			}
@@ -138,7 +137,7 @@ namespace MiroRex.Mail
 			}
 			// The array is reallocated to exactly the remaining count, so the next Add always
 			// grows by the growth step; after the last item is removed, the length is 0.
-			Attachment[] array = new Attachment[(uint)(this.size)];
+			Attachment[] array = new Attachment[this.size];
 			Array.Copy(this.items, 0, array, 0, this.size);
 			this.items = array;
 		}
@@ -154,7 +153,7 @@ namespace MiroRex.Mail
 			// The array grows before the shift, so index + 1 through size stay within bounds.
 			if (this.size == this.items.Length)
 			{
-				Attachment[] array = new Attachment[(uint)(this.items.Length + this.capacity)];	
+				Attachment[] array = new Attachment[this.items.Length + this.capacity];	
 				Array.Copy(this.items, 0, array, 0, this.size);	
 				this.items = array;
 			}
@@ -291,7 +290,7 @@ namespace MiroRex.Mail
 			
 			clonedItems.size = this.size;
 			clonedItems.capacity = this.capacity;
-			clonedItems.items = new Attachment[(uint)(this.items.Length)];
+			clonedItems.items = new Attachment[this.items.Length];
 			// This is a shallow copy: both collections hold the same Attachment instances.
 			Array.Copy(this.items, 0, clonedItems.items, 0, this.size);
 			return clonedItems;
@@ -299,7 +298,7 @@ namespace MiroRex.Mail
 
 		public virtual object[] ToArray()
 		{
-			object[] array = new object[(uint)(this.size)];
+			object[] array = new object[this.size];
 			
 			Array.Copy(this.items, 0, array, 0, this.size);
 			return array;			
