@@ -74,13 +74,13 @@ namespace MiroRex.Mail {
                 email.ToName = this.toAddress.Name;
             }
 
-            // Each collection is cloned through its own ICloneable.Clone, so adding to or removing
+            // Each collection is cloned through its own Clone, so adding to or removing
             // from the clone's lists does not affect this message.
-            email.Recipients = (this.recipients as ICloneable).Clone() as EmailAddressCollection;
-            email.BccAddresses = (this.bccAddresses as ICloneable).Clone() as EmailAddressCollection;
-            email.CcAddresses = (this.ccAddresses as ICloneable).Clone() as EmailAddressCollection;
-            email.Attachments = (this.attachments as ICloneable).Clone() as AttachmentCollection;
-            email.Headers = (this.headers as ICloneable).Clone() as HeaderCollection;
+            email.Recipients = this.recipients.Clone() as EmailAddressCollection;
+            email.BccAddresses = this.bccAddresses.Clone() as EmailAddressCollection;
+            email.CcAddresses = this.ccAddresses.Clone() as EmailAddressCollection;
+            email.Attachments = this.attachments.Clone() as AttachmentCollection;
+            email.Headers = this.headers.Clone() as HeaderCollection;
 
             email.Subject = this.subject;
             email.Body = this.body;

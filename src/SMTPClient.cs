@@ -700,7 +700,7 @@ namespace MiroRex.Mail
 					SmtpServerCollection smtpServers;
 					lock(this.smtpClient)
 					{
-						smtpServers = ((ISmtpClientConnectionArgs) smtpClient).SmtpServers;
+						smtpServers = smtpClient.SmtpServers;
 					}
 					return(smtpServers);
 				}
@@ -708,7 +708,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((ISmtpClientConnectionArgs) smtpClient).SmtpServers = value;
+						smtpClient.SmtpServers = value;
 					}
 				}
 			}
@@ -720,7 +720,7 @@ namespace MiroRex.Mail
 					String userName;
 					lock(this.smtpClient)
 					{
-						userName = ((ISmtpClientConnectionArgs) smtpClient).UserName;
+						userName = smtpClient.UserName;
 					}
 					return(userName);
 				}
@@ -728,7 +728,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((ISmtpClientConnectionArgs) smtpClient).UserName = value;
+						smtpClient.UserName = value;
 					}
 				}
 			}
@@ -740,7 +740,7 @@ namespace MiroRex.Mail
 					String password;
 					lock(this.smtpClient)
 					{
-						password = ((ISmtpClientConnectionArgs) smtpClient).Password;
+						password = smtpClient.Password;
 					}
 					return(password);
 				}
@@ -748,7 +748,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((ISmtpClientConnectionArgs) smtpClient).Password = value;
+						smtpClient.Password = value;
 					}
 				}
 			}
@@ -760,7 +760,7 @@ namespace MiroRex.Mail
 					String hostName;
 					lock(this.smtpClient)
 					{
-						hostName = ((ISmtpClientConnectionArgs) smtpClient).HostName;
+						hostName = smtpClient.HostName;
 					}
 					return(hostName);
 				}
@@ -768,7 +768,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((ISmtpClientConnectionArgs) smtpClient).HostName = value;
+						smtpClient.HostName = value;
 					}
 				}
 			}
@@ -780,7 +780,7 @@ namespace MiroRex.Mail
 					int port;
 					lock(this.smtpClient)
 					{
-						port = ((ISmtpClientConnectionArgs) smtpClient).Port;
+						port = smtpClient.Port;
 					}
 					return(port);
 				}
@@ -788,7 +788,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((ISmtpClientConnectionArgs) smtpClient).Port = value;
+						smtpClient.Port = value;
 					}
 				}
 			}
@@ -800,7 +800,7 @@ namespace MiroRex.Mail
 					int retries;
 					lock(this.smtpClient)
 					{
-						retries = ((ISmtpClientConnectionArgs) smtpClient).Retries;
+						retries = smtpClient.Retries;
 					}
 					return(retries);
 				}
@@ -808,7 +808,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((ISmtpClientConnectionArgs) smtpClient).Retries = value;
+						smtpClient.Retries = value;
 					}
 				}
 			}
@@ -820,7 +820,7 @@ namespace MiroRex.Mail
 					int index;
 					lock(this.smtpClient)
 					{
-						index = ((ISmtpClientConnectionArgs) smtpClient).Index;
+						index = smtpClient.Index;
 					}
 					return(index);
 				}
@@ -828,7 +828,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((ISmtpClientConnectionArgs) smtpClient).Index = value;
+						smtpClient.Index = value;
 					}
 				}
 			}
@@ -843,7 +843,7 @@ namespace MiroRex.Mail
 					String fromAddress;
 					lock(this.smtpClient)
 					{
-						fromAddress = ((IEmailMessage) smtpClient).FromAddress;
+						fromAddress = smtpClient.FromAddress;
 					}
 					return(fromAddress);
 				}
@@ -851,7 +851,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((IEmailMessage) smtpClient).FromAddress = value;
+						smtpClient.FromAddress = value;
 					}
 				}
 			}
@@ -863,7 +863,7 @@ namespace MiroRex.Mail
 					String fromName;
 					lock(this.smtpClient)
 					{
-						fromName = ((IEmailMessage) smtpClient).FromName;
+						fromName = smtpClient.FromName;
 					}
 					return(fromName);
 				}
@@ -871,7 +871,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((IEmailMessage) smtpClient).FromName = value;
+						smtpClient.FromName = value;
 					}
 				}
 			}
@@ -883,7 +883,7 @@ namespace MiroRex.Mail
 					String toAddress;
 					lock(this.smtpClient)
 					{
-						toAddress = ((IEmailMessage) smtpClient).ToAddress;
+						toAddress = smtpClient.ToAddress;
 					}
 					return(toAddress);
 				}
@@ -891,7 +891,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((IEmailMessage) smtpClient).ToAddress = value;
+						smtpClient.ToAddress = value;
 					}
 				}
 			}
@@ -903,7 +903,7 @@ namespace MiroRex.Mail
 					String toName;
 					lock(this.smtpClient)
 					{
-						toName = ((IEmailMessage) smtpClient).ToName;
+						toName = smtpClient.ToName;
 					}
 					return(toName);
 				}
@@ -911,7 +911,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((IEmailMessage) smtpClient).ToName = value;
+						smtpClient.ToName = value;
 					}
 				}
 			}
@@ -923,7 +923,7 @@ namespace MiroRex.Mail
 					EmailAddressCollection recipients;
 					lock(this.smtpClient)
 					{
-						recipients = ((IEmailMessage) smtpClient).Recipients;
+						recipients = smtpClient.Recipients;
 					}
 					return(recipients);
 				}
@@ -931,7 +931,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((IEmailMessage) smtpClient).Recipients = value;
+						smtpClient.Recipients = value;
 					}
 				}
 			}
@@ -943,7 +943,7 @@ namespace MiroRex.Mail
 					EmailAddressCollection bccAddresses;
 					lock(this.smtpClient)
 					{
-						bccAddresses = ((IEmailMessage) smtpClient).BccAddresses;
+						bccAddresses = smtpClient.BccAddresses;
 					}
 					return(bccAddresses);
 				}
@@ -951,7 +951,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((IEmailMessage) smtpClient).BccAddresses = value;
+						smtpClient.BccAddresses = value;
 					}
 				}
 			}
@@ -963,7 +963,7 @@ namespace MiroRex.Mail
 					EmailAddressCollection ccAddresses;
 					lock(this.smtpClient)
 					{
-						ccAddresses = ((IEmailMessage) smtpClient).CcAddresses;
+						ccAddresses = smtpClient.CcAddresses;
 					}
 					return(ccAddresses);
 				}
@@ -971,7 +971,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((IEmailMessage) smtpClient).CcAddresses = value;
+						smtpClient.CcAddresses = value;
 					}
 				}
 			}
@@ -983,7 +983,7 @@ namespace MiroRex.Mail
 					AttachmentCollection attachments;
 					lock(this.smtpClient)
 					{
-						attachments = ((IEmailMessage) smtpClient).Attachments;
+						attachments = smtpClient.Attachments;
 					}
 					return(attachments);
 				}
@@ -991,7 +991,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((IEmailMessage) smtpClient).Attachments = value;
+						smtpClient.Attachments = value;
 					}
 				}
 			}
@@ -1003,7 +1003,7 @@ namespace MiroRex.Mail
 					HeaderCollection headers;
 					lock(this.smtpClient)
 					{
-						headers = ((IEmailMessage) smtpClient).Headers;
+						headers = smtpClient.Headers;
 					}
 					return(headers);
 				}
@@ -1011,7 +1011,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((IEmailMessage) smtpClient).Headers = value;
+						smtpClient.Headers = value;
 					}
 				}
 			}
@@ -1023,7 +1023,7 @@ namespace MiroRex.Mail
 					String subject;
 					lock(this.smtpClient)
 					{
-						subject = ((IEmailMessage) smtpClient).Subject;
+						subject = smtpClient.Subject;
 					}
 					return(subject);
 				}
@@ -1031,7 +1031,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((IEmailMessage) smtpClient).Subject = value;
+						smtpClient.Subject = value;
 					}
 				}
 			}
@@ -1043,7 +1043,7 @@ namespace MiroRex.Mail
 					String body;
 					lock(this.smtpClient)
 					{
-						body = ((IEmailMessage) smtpClient).Body;
+						body = smtpClient.Body;
 					}
 					return(body);
 				}
@@ -1051,7 +1051,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((IEmailMessage) smtpClient).Body = value;
+						smtpClient.Body = value;
 					}
 				}
 			}
@@ -1063,7 +1063,7 @@ namespace MiroRex.Mail
 					System.Text.Encoding bodyEncoding;
 					lock(this.smtpClient)
 					{
-						bodyEncoding = ((IEmailMessage) smtpClient).BodyEncoding;
+						bodyEncoding = smtpClient.BodyEncoding;
 					}
 					return(bodyEncoding);
 				}
@@ -1071,7 +1071,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((IEmailMessage) smtpClient).BodyEncoding = value;
+						smtpClient.BodyEncoding = value;
 					}
 				}
 			}
@@ -1083,7 +1083,7 @@ namespace MiroRex.Mail
 					BodyFormat bodyFormat;
 					lock(this.smtpClient)
 					{
-						bodyFormat = ((IEmailMessage) smtpClient).BodyFormat;
+						bodyFormat = smtpClient.BodyFormat;
 					}
 					return(bodyFormat);
 				}
@@ -1091,7 +1091,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((IEmailMessage) smtpClient).BodyFormat = value;
+						smtpClient.BodyFormat = value;
 					}
 				}
 			}
@@ -1103,7 +1103,7 @@ namespace MiroRex.Mail
 					BodyType bodyType;
 					lock(this.smtpClient)
 					{
-						bodyType = ((IEmailMessage) smtpClient).BodyType;
+						bodyType = smtpClient.BodyType;
 					}
 					return(bodyType);
 				}
@@ -1111,7 +1111,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((IEmailMessage) smtpClient).BodyType = value;
+						smtpClient.BodyType = value;
 					}
 				}
 			}
@@ -1123,7 +1123,7 @@ namespace MiroRex.Mail
 					MessagePriority priority;
 					lock(this.smtpClient)
 					{
-						priority = ((IEmailMessage) smtpClient).Priority;
+						priority = smtpClient.Priority;
 					}
 					return(priority);
 				}
@@ -1131,7 +1131,7 @@ namespace MiroRex.Mail
 				{
 					lock(this.smtpClient)
 					{
-						((IEmailMessage) smtpClient).Priority = value;
+						smtpClient.Priority = value;
 					}
 				}
 			}
