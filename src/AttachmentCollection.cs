@@ -944,8 +944,7 @@ namespace MiroRex.Mail
 			public override object Clone() 
             {
 				// The clone wraps the same underlying collection rather than copying its items.
-				AttachmentCollection retVal = new ReadOnlyAttachmentCollection(this.attachmentCollection);		
-				return retVal;
+				return new ReadOnlyAttachmentCollection(this.attachmentCollection);
             }
 
 			public override object[] ToArray()
@@ -1182,8 +1181,7 @@ namespace MiroRex.Mail
             {
 				// The clone wraps the same underlying collection, so changes through either one
 				// are seen by both.
-				AttachmentCollection retVal = new FixedSizeAttachmentCollection(this.attachmentCollection);		
-				return retVal;
+				return new FixedSizeAttachmentCollection(this.attachmentCollection);
             }
 
 			public override object[] ToArray()

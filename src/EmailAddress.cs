@@ -47,9 +47,7 @@ namespace MiroRex.Mail
 		object ICloneable.Clone()
 		{
 			// Goes through the public constructor, so the copy's address is validated again.
-			EmailAddress result = new EmailAddress(this.emailAddress, this.name);
-
-			return result;
+			return new EmailAddress(this.emailAddress, this.name);
 		}
 
 		public string Address

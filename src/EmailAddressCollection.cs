@@ -1054,9 +1054,7 @@ namespace MiroRex.Mail
 			/// </summary>
 			public override object Clone()
 			{
-				ReadOnlyEmailAddressCollection result = new ReadOnlyEmailAddressCollection(emailAddressCollection);
-
-				return result;
+				return new ReadOnlyEmailAddressCollection(emailAddressCollection);
 			}
 
 			#endregion
@@ -1312,9 +1310,7 @@ namespace MiroRex.Mail
 			/// </summary>
 			public override object Clone()
 			{
-				FixedSizeEmailAddressCollection result = new FixedSizeEmailAddressCollection(emailAddressCollection);
-
-				return result;
+				return new FixedSizeEmailAddressCollection(emailAddressCollection);
 			}
 
 			#endregion

@@ -913,8 +913,7 @@ namespace MiroRex.Mail {
             /// its items.
             /// </summary>
             public override object Clone() {
-                HeaderCollection clone = new ReadOnlyHeaderCollection(this.headerCollection);
-                return clone;
+                return new ReadOnlyHeaderCollection(this.headerCollection);
             }
 
             public override object[] ToArray() {
@@ -1089,8 +1088,7 @@ namespace MiroRex.Mail {
             /// its items.
             /// </summary>
             public override object Clone() {
-                HeaderCollection clone = new FixedSizeHeaderCollection(this.headerCollection);
-                return clone;
+                return new FixedSizeHeaderCollection(this.headerCollection);
             }
 
             public override object[] ToArray() {

@@ -1087,8 +1087,7 @@ namespace MiroRex.Mail
             {
                 // The clone is another read-only view of the same wrapped collection, not an
                 // independent copy.
-                ReadOnlySmtpServerCollection readOnlySmtpServers = new(smtpServerCollection);
-                return readOnlySmtpServers;
+                return new ReadOnlySmtpServerCollection(smtpServerCollection);
             }
             public override object[] ToArray()
             {
@@ -1290,8 +1289,7 @@ namespace MiroRex.Mail
             public override object Clone()
             {
                 // The clone is another fixed-size view of the same wrapped collection.
-                FixedSizeSmtpServerCollection fixedSizeSmtpServers = new(smtpServerCollection);
-                return fixedSizeSmtpServers;
+                return new FixedSizeSmtpServerCollection(smtpServerCollection);
             }
             public override object[] ToArray()
             {
