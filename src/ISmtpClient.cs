@@ -23,20 +23,20 @@ namespace MiroRex.Mail
         /// <param name="emailMessages">A null-able (nullable type) array of sets of email messages.</param>
         void Send(IEmailMessage[] emailMessages);
         /// <summary>
-        /// Serializes the connection arguments of the instance of the ISmtpClient interface to a MiroRex.Mail.SmtpClienConnectionArgs file.
+        /// Serializes the connection arguments of the instance of the ISmtpClient interface to a MiroRex.Mail.SmtpClientConnectionArgs file.
         /// </summary>
-        /// <param name="fileName">The name of the MiroRex.Mail.SmtpClienConnectionArgs file you want serialize.</param>
+        /// <param name="fileName">The name of the MiroRex.Mail.SmtpClientConnectionArgs file you want serialize.</param>
         void SerializeConnectionArgs(string fileName);
         /// <summary>
-        /// Serializes the connection arguments of an instance of the ISmtpClient interface to a MiroRex.Mail.SmtpClienConnectionArgs file.
+        /// Serializes the connection arguments of an instance of the ISmtpClient interface to a MiroRex.Mail.SmtpClientConnectionArgs file.
         /// </summary>
-        /// <param name="fileName">The name of the MiroRex.Mail.SmtpClienConnectionArgs file you want to serialize.</param>
+        /// <param name="fileName">The name of the MiroRex.Mail.SmtpClientConnectionArgs file you want to serialize.</param>
         /// <param name="connectionArgs">An ISmtpClient interface to serialize.</param>
         void SerializeConnectionArgs(string fileName, ISmtpClientConnectionArgs connectionArgs);
         /// <summary>
-        /// Deserializes the connection arguments from a MiroRex.Mail.SmtpClienConnectionArgs file.
+        /// Deserializes the connection arguments from a MiroRex.Mail.SmtpClientConnectionArgs file.
         /// </summary>
-        /// <param name="fileName">The name of the MiroRex.Mail.SmtpClienConnectionArgs file you want to deserialize.</param>
+        /// <param name="fileName">The name of the MiroRex.Mail.SmtpClientConnectionArgs file you want to deserialize.</param>
         /// <returns>The connection arguments from the specified file.</returns>
         ISmtpClientConnectionArgs DeserializeConnectionArgs(string fileName);
         /// <summary>

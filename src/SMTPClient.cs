@@ -157,7 +157,7 @@ namespace MiroRex.Mail
 			}
 		}
 
-		#endregion Operationy: Serialization
+		#endregion Operations: Serialization
 
 		#region Operations: Clone
 
@@ -187,7 +187,7 @@ namespace MiroRex.Mail
 			((IEmailMessage)this).Reset();
 		}
 
-		#endregion OperationsL Shutdown
+		#endregion Operations: Shutdown
 
 		#region ISmtpClientConnectionArgs Reset Member
 
@@ -198,14 +198,14 @@ namespace MiroRex.Mail
 
 		#endregion ISmtpClientConnectionArgs Reset Member
 
-		#region IMailMessage basic Members
+		#region IEmailMessage basic Members
 
 		void IEmailMessage.Reset()
 		{
 			emailMessage.Reset();
 		}
 
-		#endregion IMailMessage basic Members
+		#endregion IEmailMessage basic Members
 
 		#endregion Public Methods
 
@@ -322,7 +322,7 @@ namespace MiroRex.Mail
 		#endregion internal
 		#endregion ISmtpClientConnectionArgs Members
 
-		#region IMailMessage Members
+		#region IEmailMessage Members
 
 		public String FromAddress
 		{
@@ -504,7 +504,7 @@ namespace MiroRex.Mail
 			}
 		}
 
-		#endregion IMailMessage Members
+		#endregion IEmailMessage Members
 
 		#region ISmtpClient
 
@@ -679,7 +679,7 @@ namespace MiroRex.Mail
 
 			#endregion ISmtpClientConnectionArgs Members
 
-			#region IMailMessage basic Members
+			#region IEmailMessage basic Members
 
 			void IEmailMessage.Reset()
 			{
@@ -689,7 +689,7 @@ namespace MiroRex.Mail
 				}
 			}
 
-			#endregion IMailMessage basic Members
+			#endregion IEmailMessage basic Members
 
 			#region ISmtpClientConnectionArgs Members
 
@@ -834,7 +834,7 @@ namespace MiroRex.Mail
 			}
 			#endregion ISmtpClientConnectionArgs Members
 
-			#region IMailMessage Members
+			#region IEmailMessage Members
 
 			String IEmailMessage.FromAddress
 			{
@@ -1136,9 +1136,9 @@ namespace MiroRex.Mail
 				}
 			}
 
-			#endregion IMailMessage Members
+			#endregion IEmailMessage Members
 
-			#region Smtpclient
+			#region ISmtpClient
 
 			IEmailMessage ISmtpClient.EmailMessage
 			{
